@@ -3,7 +3,6 @@ using Microsoft.Xna.Framework.Graphics;
 
 using RENNONEX.Core;
 using SpriteSheetRuntime;
-using RENNONEX.Core.ImageRuntime;
 using RENNONEX.Core.Widgets;
 
 using Take5.Logic;

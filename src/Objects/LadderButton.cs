@@ -10,7 +10,6 @@ using RENNONEX.Core.Animation;
 using RENNONEX.Core.Interfaces;
 using RENNONEX.Core.Localization;
 using RENNONEX.Core.SpriteBatchExt;
-using RENNONEX.Core.TextRenderer;
 using RENNONEX.Core.Widgets;
 using Take5.Logic;
 
