@@ -16,7 +16,7 @@ namespace Take5.Game
 	{
 		GraphicsDeviceManager graphics;
 		SpriteBatch spriteBatch;
-		WidgetManager manager;
+		internal WidgetManager manager;
 
 		public Take5Game()
 		{

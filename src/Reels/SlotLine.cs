@@ -72,9 +72,6 @@ namespace Take5.Reels
 			pars.GenerateStripe(stripe, reel, 3, ref reelIndex);
 			position = stripe.Length - 3;
 			spinning = true;
-			for (int row = 0; row < 3; row++) {
-				shake[row] = false;
-			}
 		}
 
 		public void SetAnimation(int row, bool value)
