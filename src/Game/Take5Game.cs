@@ -29,11 +29,7 @@ namespace Take5.Game
 
 		protected override void Initialize()
 		{
-			// Mouse clicks become touches and taps for the widgets.
-			TouchPanel.EnableMouseTouchPoint = true;
-			TouchPanel.EnableMouseGestures = true;
 			TouchPanel.EnabledGestures = GestureType.Tap;
-
 			manager = new WidgetManager(Services);
 			manager.CreateContent("winanimation", "Content");
 			manager.CreateContent("ladder", "Content");

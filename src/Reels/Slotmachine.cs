@@ -4,8 +4,10 @@ using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Content;
 using Microsoft.Xna.Framework.Graphics;
 using Microsoft.Xna.Framework.Input;
+using Microsoft.Xna.Framework.Input.Touch;
 
 using RENNONEX.Core.Interfaces;
+using RENNONEX.Core.Particles;
 using RENNONEX.Core.Widgets;
 using RENNONEX.UI;
 
@@ -29,6 +31,11 @@ namespace Take5.Reels
 		/// </summary>
 		const int refillCredits = 5000;
 
+		/// <summary>
+		/// The top rung of the left ladder; a higher win is gambled on the right one.
+		/// </summary>
+		const int leftLadderTop = 6000;
+
 		public List<SlotLine> SlotLines = new List<SlotLine>();
 
 		PARS pars = new PARS();
@@ -40,6 +47,14 @@ namespace Take5.Reels
 		SlotAnimations slotAnimations;
 		WinLines winLines;
 		WinLinePoints winLinePoints;
+		ParticleFireWorks fireworks;
+		Ladder ladderLeft;
+		Ladder ladderRight;
+		/// <summary>
+		/// The ladder in play, null while none is.
+		/// </summary>
+		internal Ladder gambleLadder;
+		bool gambleStarting;
 
 		KeyboardState lastKeys;
 		bool spinning;
@@ -62,6 +77,21 @@ namespace Take5.Reels
 			winLines.OnWinLineAnimation += winLines_OnWinLineAnimation;
 			winLines.OnAnimationFinished += winLines_OnAnimationFinished;
 			winLinePoints = new WinLinePoints(manager, this);
+
+			fireworks = new ParticleFireWorks(manager, this);
+			ladderLeft = CreateLadder(true);
+			ladderRight = CreateLadder(false);
+		}
+
+		Ladder CreateLadder(bool left)
+		{
+			Ladder ladder = new Ladder(manager, this, "Textures/ladder", left, fireworks);
+			ladder.OnGambleButtonClick += ladder_OnGambleButtonClick;
+			ladder.OnCollectButtonClick += ladder_OnCollectButtonClick;
+			ladder.OnLoose += ladder_OnLoose;
+			ladder.AfterLoose += ladder_AfterLoose;
+			ladder.OnStop += ladder_OnStop;
+			return ladder;
 		}
 
 		public override void LoadContent(ContentManager content)
@@ -71,6 +101,8 @@ namespace Take5.Reels
 			gameBar.LoadContent(content);
 			winLinePoints.LoadContent(content);
 			animationPlayer.LoadAll();
+			ladderLeft.LoadContent(content);
+			ladderRight.LoadContent(content);
 			base.LoadContent(content);
 		}
 
@@ -89,6 +121,13 @@ namespace Take5.Reels
 				spinning = false;
 				ShowWin();
 			}
+			if (gambleStarting && !Ladder.IsLoading) {
+				gambleStarting = false;
+				gambleLadder.Start(player.Logic.PunkteGewinn);
+			}
+			ladderLeft.Update(gameTime);
+			ladderRight.Update(gameTime);
+			fireworks.Update(gameTime);
 			gameBar.Update(gameTime);
 			animationPlayer.Update(gameTime);
 			winLines.Update(gameTime);
@@ -102,12 +141,23 @@ namespace Take5.Reels
 			slotAnimations.Draw(spriteBatch);
 			winLines.Draw(spriteBatch);
 			winLinePoints.Draw(spriteBatch);
+			if (gambleLadder != null && !gambleStarting)
+				gambleLadder.Draw(spriteBatch);
+			fireworks.Draw(spriteBatch);
 			gameBar.Draw(spriteBatch);
 			base.Draw(spriteBatch);
 		}
 
+		public override void HandleInput(TouchCollection touchState, List<GestureSample> gestures)
+		{
+			if (gambleLadder != null)
+				gambleLadder.HandleInput(touchState, gestures);
+		}
+
 		internal void KeyPressed(Keys key)
 		{
+			if (gambleLadder != null)
+				return;
 			bool idle = !spinning && !winShows;
 			switch (key) {
 			case Keys.Space:
@@ -130,6 +180,10 @@ namespace Take5.Reels
 					payLines.LineCount = key - Keys.D0;
 					winLines.UpdateWinLines(payLines, SlotLines);
 				}
+				break;
+			case Keys.G:
+				if (winShows && player.CanGamble)
+					Gamble();
 				break;
 			case Keys.R:
 				player.ActionRefill(refillCredits);
@@ -177,6 +231,18 @@ namespace Take5.Reels
 			StopWinShow();
 		}
 
+		/// <summary>
+		/// Stops the win show and loads the ladder whose top rung covers the win; Update starts it
+		/// once it has loaded.
+		/// </summary>
+		void Gamble()
+		{
+			StopWinShow();
+			gambleLadder = player.Logic.PunkteGewinn <= leftLadderTop ? ladderLeft : ladderRight;
+			gambleLadder.BeginLoading();
+			gambleStarting = true;
+		}
+
 		void StopWinShow()
 		{
 			winLines.StopAnimation();
@@ -187,6 +253,36 @@ namespace Take5.Reels
 					line.SetAnimation(row, false);
 			}
 			winShows = false;
+		}
+
+		void ladder_OnGambleButtonClick(object sender, EventArgs e)
+		{
+			((Ladder)sender).Push();
+		}
+
+		void ladder_OnCollectButtonClick(object sender, EventArgs e)
+		{
+			player.ActionPunkteGewinn(((Ladder)sender).Punkte, false);
+			player.ActionUpdatePunkteKonto(false);
+		}
+
+		void ladder_OnLoose(object sender, EventArgs e)
+		{
+			player.ActionPunkteGewinn(0, false);
+		}
+
+		/// <summary>
+		/// Brings the reels back after a lost gamble.
+		/// </summary>
+		void ladder_AfterLoose(object sender, EventArgs e)
+		{
+			Offset = Vector2.Zero;
+			gambleLadder = null;
+		}
+
+		void ladder_OnStop(object sender, EventArgs e)
+		{
+			gambleLadder = null;
 		}
 
 		void winLines_OnWinLineAnimation(object sender, WinLineEventArgs e)

@@ -1,5 +1,9 @@
+using System.Collections.Generic;
+using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Input;
+using Microsoft.Xna.Framework.Input.Touch;
 using RENNONEX.Core.Logic;
+using Take5.Objects;
 using Take5.Reels;
 using Xunit;
 
@@ -53,6 +57,32 @@ namespace Take5.Tests
 			Assert.Equal(0, slotmachine.player.Logic.PunkteKonto);
 			slotmachine.KeyPressed(Keys.R);
 			Assert.Equal(5000, slotmachine.player.Logic.PunkteKonto);
+		}
+	
+		[Fact]
+		public void AWinGambledOnTheLadderIsCollectedByItsButton()
+		{
+			Slotmachine slotmachine = game.NewSlotmachine();
+			slotmachine.KeyPressed(Keys.G);
+			Assert.Null(slotmachine.gambleLadder);
+			SpinToWin(game, slotmachine);
+			int win = slotmachine.player.Logic.PunkteGewinn;
+			int credits = PlayerAccount.Instance.Punktekonto;
+			slotmachine.KeyPressed(Keys.G);
+			Assert.False(slotmachine.winShows);
+			game.RunWhile(() => Ladder.IsLoading);
+			game.Run(500);
+			Assert.True(slotmachine.gambleLadder.Active);
+			Assert.Equal(win, slotmachine.gambleLadder.Punkte);
+			// A tap on the collect button at (662, 430).
+			Vector2 collect = new Vector2(700, 450);
+			slotmachine.HandleInput(new TouchCollection(new[] { new TouchLocation(1, TouchLocationState.Pressed, collect) }), new List<GestureSample>());
+			slotmachine.HandleInput(new TouchCollection(new[] { new TouchLocation(1, TouchLocationState.Released, collect) }),
+				new List<GestureSample> { new GestureSample(GestureType.Tap, System.TimeSpan.Zero, collect, Vector2.Zero, Vector2.Zero, Vector2.Zero) });
+			game.Run(2000);
+			Assert.Null(slotmachine.gambleLadder);
+			Assert.Equal(credits + win, PlayerAccount.Instance.Punktekonto);
+			Assert.Equal(Vector2.Zero, Slotmachine.Offset);
 		}
 	}
 }
