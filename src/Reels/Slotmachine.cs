@@ -36,6 +36,11 @@ namespace Take5.Reels
 		/// </summary>
 		const int leftLadderTop = 6000;
 
+		/// <summary>
+		/// The free games that three or more scatters give.
+		/// </summary>
+		const int freeGames = 10;
+
 		public List<SlotLine> SlotLines = new List<SlotLine>();
 
 		PARS pars = new PARS();
@@ -47,6 +52,9 @@ namespace Take5.Reels
 		SlotAnimations slotAnimations;
 		WinLines winLines;
 		WinLinePoints winLinePoints;
+		internal WinLineInfo winLineInfo;
+		bool infoLoading;
+		internal SymbolMultiplierAnimation multiplierAnimation = new SymbolMultiplierAnimation();
 		ParticleFireWorks fireworks;
 		Ladder ladderLeft;
 		Ladder ladderRight;
@@ -77,6 +85,9 @@ namespace Take5.Reels
 			winLines.OnWinLineAnimation += winLines_OnWinLineAnimation;
 			winLines.OnAnimationFinished += winLines_OnAnimationFinished;
 			winLinePoints = new WinLinePoints(manager, this);
+
+			winLineInfo = new WinLineInfo(manager, this);
+			winLineInfo.Visible = false;
 
 			fireworks = new ParticleFireWorks(manager, this);
 			ladderLeft = CreateLadder(true);
@@ -125,10 +136,16 @@ namespace Take5.Reels
 				gambleStarting = false;
 				gambleLadder.Start(player.Logic.PunkteGewinn);
 			}
+			if (infoLoading && !WinLineInfo.IsLoading) {
+				infoLoading = false;
+				winLineInfo.FadeInTransition(TimeSpan.FromMilliseconds(200));
+			}
+			winLineInfo.Update(gameTime);
 			ladderLeft.Update(gameTime);
 			ladderRight.Update(gameTime);
 			fireworks.Update(gameTime);
 			gameBar.Update(gameTime);
+			multiplierAnimation.Update(gameTime);
 			animationPlayer.Update(gameTime);
 			winLines.Update(gameTime);
 			base.Update(gameTime);
@@ -140,7 +157,12 @@ namespace Take5.Reels
 				line.Draw(spriteBatch);
 			slotAnimations.Draw(spriteBatch);
 			winLines.Draw(spriteBatch);
+			if (multiplierAnimation.Enabled)
+				multiplierAnimation.Draw(spriteBatch, new Vector2(560, 40) + Offset, true);
 			winLinePoints.Draw(spriteBatch);
+			// Visible only from its fade-in until it has faded out and unloaded.
+			if (winLineInfo.Visible)
+				winLineInfo.Draw(spriteBatch);
 			if (gambleLadder != null && !gambleStarting)
 				gambleLadder.Draw(spriteBatch);
 			fireworks.Draw(spriteBatch);
@@ -185,6 +207,14 @@ namespace Take5.Reels
 				if (winShows && player.CanGamble)
 					Gamble();
 				break;
+			case Keys.I:
+				if (winLineInfo.Visible && winLineInfo.State != WidgetState.TransitionOff)
+					winLineInfo.FadeOutTransition(TimeSpan.FromMilliseconds(200));
+				else if (!infoLoading) {
+					winLineInfo.StartLoading();
+					infoLoading = true;
+				}
+				break;
 			case Keys.R:
 				player.ActionRefill(refillCredits);
 				break;
@@ -193,12 +223,20 @@ namespace Take5.Reels
 
 		void Spin()
 		{
+			// The free games end once none is left, and normal spins come back.
+			if (winLines.Feature && player.Logic.Freispiele == 0) {
+				player.ActionUpdateFeature(false);
+				winLines.Feature = false;
+			}
 			if (!player.CanPlay)
 				return;
-			player.ActionStartGame(false);
+			// A free game takes no stake.
+			player.ActionStartGame(winLines.Feature);
+			if (winLines.Feature)
+				player.ActionUpdateFreispiele();
 			payLines.Einsatz = player.Logic.Einsatz;
 			payLines.EinsatzLinie = payLines.Einsatz / payLines.LineCount;
-			pars.Generate(matrix, false);
+			pars.Generate(matrix, winLines.Feature);
 			for (int reel = 0; reel < SlotLines.Count; reel++)
 				SlotLines[reel].Spin(matrix.ReelIndex[reel]);
 			spinning = true;
@@ -206,13 +244,28 @@ namespace Take5.Reels
 
 		/// <summary>
 		/// Pays the stopped reels: the win counts into the bar while the won lines show one by one.
+		/// A free game's win is multiplied, and its multiplier blinks while the win shows. Three or
+		/// more scatters give free games.
 		/// </summary>
 		void ShowWin()
 		{
 			payLines.CalculateWinning(matrix);
 			int win = payLines.CalcTotalWin();
+			bool feature = winLines.Feature;
+			if (matrix.ScatterCount > 2) {
+				player.Logic.UpdateFreispiele(freeGames);
+				player.Logic.FreispieleTotal += freeGames;
+				player.ActionUpdateFeature(true);
+				winLines.Feature = true;
+			}
 			if (win == 0)
 				return;
+			if (feature) {
+				multiplierAnimation.Multiplier = pars.RandomMultiplier();
+				multiplierAnimation.LoadContent(manager.ContentByName("winanimation"));
+				multiplierAnimation.Enabled = true;
+				win *= multiplierAnimation.Multiplier;
+			}
 			player.ActionPunkteGewinn(win, 1000d);
 			animationPlayer.AddFromPayLines(payLines, this);
 			animationPlayer.StartLoading();
@@ -248,6 +301,7 @@ namespace Take5.Reels
 			winLines.StopAnimation();
 			slotAnimations.Reset();
 			animationPlayer.UnloadAnimations();
+			multiplierAnimation.Enabled = false;
 			foreach (SlotLine line in SlotLines) {
 				for (int row = 0; row < 3; row++)
 					line.SetAnimation(row, false);

@@ -3,6 +3,7 @@ using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Input;
 using Microsoft.Xna.Framework.Input.Touch;
 using RENNONEX.Core.Logic;
+using Take5.Logic;
 using Take5.Objects;
 using Take5.Reels;
 using Xunit;
@@ -20,14 +21,15 @@ namespace Take5.Tests
 		}
 
 		/// <summary>
-		/// Spins until a win shows; each spin takes the stake.
+		/// Spins until a win shows; each spin but a free game takes the stake.
 		/// </summary>
 		static void SpinToWin(GameFixture game, Slotmachine slotmachine)
 		{
 			for (int spin = 0; spin < 100 && !slotmachine.winShows; spin++) {
 				int credits = PlayerAccount.Instance.Punktekonto;
+				int stake = slotmachine.player.Logic.Freispiele > 0 ? 0 : slotmachine.player.Logic.Einsatz;
 				slotmachine.KeyPressed(Keys.Space);
-				Assert.Equal(credits - slotmachine.player.Logic.Einsatz, PlayerAccount.Instance.Punktekonto);
+				Assert.Equal(credits - stake, PlayerAccount.Instance.Punktekonto);
 				game.Run(3000);
 			}
 			Assert.True(slotmachine.winShows);
@@ -83,6 +85,56 @@ namespace Take5.Tests
 			Assert.Null(slotmachine.gambleLadder);
 			Assert.Equal(credits + win, PlayerAccount.Instance.Punktekonto);
 			Assert.Equal(Vector2.Zero, Slotmachine.Offset);
+		}
+	
+		[Fact]
+		public void ThreeScattersGiveFreeGamesThatTakeNoStakeAndPayMultiplied()
+		{
+			Slotmachine slotmachine = game.NewSlotmachine();
+			PlayerLogic logic = slotmachine.player.Logic;
+			for (int spin = 0; spin < 300 && logic.Freispiele == 0; spin++) {
+				if (slotmachine.winShows)
+					slotmachine.KeyPressed(Keys.Space);
+				if (!logic.CanPlay)
+					slotmachine.KeyPressed(Keys.R);
+				slotmachine.KeyPressed(Keys.Space);
+				game.Run(3000);
+			}
+			Assert.True(slotmachine.matrix.ScatterCount > 2);
+			Assert.Equal(10, logic.Freispiele);
+			if (slotmachine.winShows)
+				slotmachine.KeyPressed(Keys.Space);
+			while (logic.Freispiele > 0) {
+				int credits = logic.PunkteKonto;
+				int left = logic.Freispiele;
+				slotmachine.KeyPressed(Keys.Space);
+				Assert.Equal(credits, logic.PunkteKonto);
+				Assert.Equal(left - 1, logic.Freispiele);
+				game.Run(3000);
+				if (slotmachine.winShows) {
+					int win = logic.PunkteGewinn;
+					int featureWins = logic.PunkteFreispiele;
+					Assert.Equal(slotmachine.payLines.CalcTotalWin() * slotmachine.multiplierAnimation.Multiplier, win);
+					slotmachine.KeyPressed(Keys.Space);
+					Assert.Equal(featureWins + win, logic.PunkteFreispiele);
+				}
+			}
+			int before = logic.PunkteKonto;
+			slotmachine.KeyPressed(Keys.Space);
+			Assert.Equal(before - logic.Einsatz, logic.PunkteKonto);
+		}
+	
+		[Fact]
+		public void IShowsThePayLinesAndIAgainHidesThem()
+		{
+			Slotmachine slotmachine = game.NewSlotmachine();
+			slotmachine.KeyPressed(Keys.I);
+			game.RunWhile(() => WinLineInfo.IsLoading);
+			game.Run(300);
+			Assert.True(slotmachine.winLineInfo.Visible);
+			slotmachine.KeyPressed(Keys.I);
+			game.Run(300);
+			Assert.False(slotmachine.winLineInfo.Visible);
 		}
 	}
 }
