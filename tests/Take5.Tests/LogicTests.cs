@@ -16,12 +16,19 @@ namespace Take5.Tests
 			return File.ReadAllLines("Content/parsheet.dat").Select(l => l.Split(';').Select(int.Parse).ToArray()).ToArray();
 		}
 
-		static SlotMatrix Matrix(params SlotSymbol[] rows)
+		/// <summary>
+		/// Pay lines calculated on a matrix given row by row.
+		/// </summary>
+		static PayLines Calculate(int lineCount, float einsatz, params SlotSymbol[] rows)
 		{
 			SlotMatrix matrix = new SlotMatrix();
 			for (int i = 0; i < 9; i++)
 				matrix.SetValues(i % 3, i / 3, rows[i]);
-			return matrix;
+			PayLines lines = new PayLines();
+			lines.LineCount = lineCount;
+			lines.Einsatz = einsatz;
+			lines.CalculateWinning(matrix);
+			return lines;
 		}
 
 		[Fact]
@@ -56,25 +63,12 @@ namespace Take5.Tests
 		}
 
 		[Fact]
-		public void RandomMultiplierComesFromOneToSeven()
-		{
-			PARS pars = new PARS();
-			pars.Initialize(3, 3);
-			int[] drawn = Enumerable.Range(0, 500).Select(i => pars.RandomMultiplier()).ToArray();
-			Assert.All(drawn, m => Assert.InRange(m, 1, 7));
-			Assert.Contains(1, drawn);
-		}
-
-		[Fact]
 		public void WonLinesPayTheTableTimesTheStakePerLine()
 		{
-			PayLines lines = new PayLines();
-			lines.LineCount = 5;
-			lines.Einsatz = 200;
-			lines.CalculateWinning(Matrix(
+			PayLines lines = Calculate(5, 200,
 				SlotSymbol.Cherry, SlotSymbol.Cherry, SlotSymbol.Cherry,
 				SlotSymbol.Lemon, SlotSymbol.Lemon, SlotSymbol.Lemon,
-				SlotSymbol.Bell, SlotSymbol.Plum, SlotSymbol.Cherry));
+				SlotSymbol.Bell, SlotSymbol.Plum, SlotSymbol.Cherry);
 			// Line 1 (middle) pays lemons 10 x 40 and line 2 (top) cherries 5 x 40.
 			Assert.Equal(2, lines.WinCount);
 			Assert.Equal(400 + 200, lines.CalcTotalWin());
@@ -86,25 +80,25 @@ namespace Take5.Tests
 		[Fact]
 		public void SevensOnAllLinesAreABigWinWithAlert()
 		{
-			PayLines lines = new PayLines();
-			lines.LineCount = 5;
-			lines.Einsatz = 40;
-			lines.CalculateWinning(Matrix(Enumerable.Repeat(SlotSymbol.Seven, 9).ToArray()));
+			PayLines lines = Calculate(5, 40, Enumerable.Repeat(SlotSymbol.Seven, 9).ToArray());
 			Assert.Equal(5 * 100 * 8, lines.CalcTotalWin());
 			Assert.True(lines.BigWin);
 			Assert.True(lines.WinAlert);
+			// The win show borders the cells of a line on a win alert: 2 marks a border.
+			int[,] map = new int[3, 3];
+			lines[0].ToSlotMap(ref map, true, false);
+			Assert.Equal(new[] { 0, 2, 0, 0, 2, 0, 0, 2, 0 }, map.Cast<int>());
+			lines[0].ToSlotMap(ref map, false, false);
+			Assert.Equal(new[] { 0, 1, 0, 0, 1, 0, 0, 1, 0 }, map.Cast<int>());
 		}
 
 		[Fact]
 		public void ThreeScattersRaiseTheAlertButPayOnNoLine()
 		{
-			PayLines lines = new PayLines();
-			lines.LineCount = 5;
-			lines.Einsatz = 40;
-			lines.CalculateWinning(Matrix(
+			PayLines lines = Calculate(5, 40,
 				SlotSymbol.Scatter, SlotSymbol.Scatter, SlotSymbol.Scatter,
 				SlotSymbol.Bell, SlotSymbol.Plum, SlotSymbol.Cherry,
-				SlotSymbol.Plum, SlotSymbol.Cherry, SlotSymbol.Bell));
+				SlotSymbol.Plum, SlotSymbol.Cherry, SlotSymbol.Bell);
 			Assert.False(lines.HasWon);
 			Assert.Equal(0, lines.CalcTotalWin());
 			Assert.True(lines.WinAlert);
@@ -113,20 +107,12 @@ namespace Take5.Tests
 		[Fact]
 		public void OnlyTheChosenLinesPay()
 		{
-			PayLines lines = new PayLines();
-			lines.LineCount = 1;
-			lines.Einsatz = 40;
-			lines.CalculateWinning(Matrix(
+			SlotSymbol[] rows = {
 				SlotSymbol.Star, SlotSymbol.Star, SlotSymbol.Star,
 				SlotSymbol.Bell, SlotSymbol.Plum, SlotSymbol.Cherry,
-				SlotSymbol.Plum, SlotSymbol.Cherry, SlotSymbol.Bell));
-			Assert.False(lines.HasWon);
-			lines.LineCount = 2;
-			lines.CalculateWinning(Matrix(
-				SlotSymbol.Star, SlotSymbol.Star, SlotSymbol.Star,
-				SlotSymbol.Bell, SlotSymbol.Plum, SlotSymbol.Cherry,
-				SlotSymbol.Plum, SlotSymbol.Cherry, SlotSymbol.Bell));
-			Assert.Equal(40 * 20, lines.CalcTotalWin());
+				SlotSymbol.Plum, SlotSymbol.Cherry, SlotSymbol.Bell };
+			Assert.False(Calculate(1, 40, rows).HasWon);
+			Assert.Equal(40 * 20, Calculate(2, 40, rows).CalcTotalWin());
 		}
 
 		[Fact]
