@@ -1,5 +1,5 @@
 // Replacement written for this project: the framework's sprite batch helpers, which are not to be
-// had. Drawing and touch points share one scale from the game's 1280x720 to the back buffer.
+// had. The game's window is its 1280x720 coordinates, so drawing and touch points take no scale.
 using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Graphics;
 
@@ -7,16 +7,14 @@ namespace RENNONEX.Core.SpriteBatchExt
 {
     public static class SpriteBatchExtension
     {
-        public static Vector2 Scale = Vector2.One;
-
         public static void Begin(SpriteBatch spriteBatch)
         {
-            Begin(spriteBatch, SpriteSortMode.Deferred, BlendState.AlphaBlend);
+            spriteBatch.Begin();
         }
 
         public static void Begin(SpriteBatch spriteBatch, SpriteSortMode sortMode, BlendState blendState)
         {
-            spriteBatch.Begin(sortMode, blendState, null, null, null, null, Matrix.CreateScale(Scale.X, Scale.Y, 1f));
+            spriteBatch.Begin(sortMode, blendState);
         }
 
         /// <summary>
@@ -24,7 +22,7 @@ namespace RENNONEX.Core.SpriteBatchExt
         /// </summary>
         public static Vector2 Transform(this Vector2 position)
         {
-            return position / Scale;
+            return position;
         }
     }
 }
