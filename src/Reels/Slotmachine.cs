@@ -32,9 +32,16 @@ namespace Take5.Reels
 		const int refillCredits = 5000;
 
 		/// <summary>
-		/// The top rung of the left ladder; a higher win is gambled on the right one.
+		/// The highest win the left ladder takes, its rung below the top prize 6000; a higher win
+		/// is gambled on the right one.
 		/// </summary>
-		const int leftLadderTop = 6000;
+		const int leftLadderTop = 3000;
+
+		/// <summary>
+		/// The highest win the right ladder takes, its rung below the top prize 12000; a higher win
+		/// has no rung to climb to and is not gambled.
+		/// </summary>
+		const int rightLadderTop = 9600;
 
 		/// <summary>
 		/// The free games that three or more scatters give.
@@ -57,7 +64,7 @@ namespace Take5.Reels
 		internal SymbolMultiplierAnimation multiplierAnimation = new SymbolMultiplierAnimation();
 		ParticleFireWorks fireworks;
 		Ladder ladderLeft;
-		Ladder ladderRight;
+		internal Ladder ladderRight;
 		/// <summary>
 		/// The ladder in play, null while none is.
 		/// </summary>
@@ -285,11 +292,13 @@ namespace Take5.Reels
 		}
 
 		/// <summary>
-		/// Stops the win show and loads the ladder whose top rung covers the win; Update starts it
+		/// Stops the win show and loads the ladder that has a rung above the win; Update starts it
 		/// once it has loaded.
 		/// </summary>
 		void Gamble()
 		{
+			if (player.Logic.PunkteGewinn > rightLadderTop)
+				return;
 			StopWinShow();
 			gambleLadder = player.Logic.PunkteGewinn <= leftLadderTop ? ladderLeft : ladderRight;
 			gambleLadder.BeginLoading();

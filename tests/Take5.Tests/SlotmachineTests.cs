@@ -88,6 +88,27 @@ namespace Take5.Tests
 		}
 	
 		[Fact]
+		public void AWinAboveTheLeftLaddersLastRungGoesToTheRightLadderAndAboveItsToNone()
+		{
+			Slotmachine slotmachine = game.NewSlotmachine();
+			slotmachine.winShows = true;
+			slotmachine.player.ActionPunkteGewinn(5000, false);
+			slotmachine.KeyPressed(Keys.G);
+			game.RunWhile(() => Ladder.IsLoading);
+			game.Run(2000);
+			Assert.Same(slotmachine.ladderRight, slotmachine.gambleLadder);
+			Assert.True(slotmachine.gambleLadder.Active);
+			Assert.Equal(5000, slotmachine.gambleLadder.Punkte);
+
+			slotmachine = game.NewSlotmachine();
+			slotmachine.winShows = true;
+			slotmachine.player.ActionPunkteGewinn(10000, false);
+			slotmachine.KeyPressed(Keys.G);
+			Assert.Null(slotmachine.gambleLadder);
+			Assert.True(slotmachine.winShows);
+		}
+	
+		[Fact]
 		public void ThreeScattersGiveFreeGamesThatTakeNoStakeAndPayMultiplied()
 		{
 			Slotmachine slotmachine = game.NewSlotmachine();
