@@ -109,8 +109,11 @@ namespace Take5.Objects
 
                 if (this.stoppingAt)
                 {
-                    // Stops at the first Update whose index equals the target frame.
-                    this.Enabled = (this.animationIndex != this.stopAtIndex);
+                    // Stops at the first Update whose index equals the target frame, and stays on it.
+                    int stopIndex = this.stopAtIndex;
+                    this.Enabled = (this.animationIndex != stopIndex);
+                    if (!this.Enabled)
+                        this.animationIndex = stopIndex;
                 }
 
                 if (animationLastIndex != this.animationIndex)

@@ -368,7 +368,7 @@ namespace Take5.Objects
             if (switchFirstIndex <= 3)
                 ScrollTo(758);
             else if (switchFirstIndex < 8)
-                ScrollTo(396);
+                ScrollTo(398);
 
             active = true;
 

@@ -137,8 +137,8 @@ namespace Take5.Objects
 
         public void ActionUpdatePunkteGewinn(Int32 value, TimeSpan duration)
         {
+            playerUI.AddPunktegewinn(value - logic.PunkteGewinn, duration);
             logic.UpdatePunkteGewinn(value);
-            playerUI.AddPunktegewinn(value, duration);
         }
 
        

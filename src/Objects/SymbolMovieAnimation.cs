@@ -142,8 +142,8 @@ namespace Take5.Objects
                     rect.Height = srcRect.Height;
 
                     spriteBatch.Draw(this.sheet.Texture,
-                        drawPosition + this.scaleOffset,
-                        rect, Color.White, this.Rotation, Vector2.Zero, this.Scale, SpriteEffects.None, 0.0f);
+                        drawPosition + new Vector2(this.DrawOffsetX, this.DrawOffsetY) + this.scaleOffset,
+                        rect, fadeColor, this.Rotation, Vector2.Zero, this.Scale, SpriteEffects.None, 0.0f);
 
                 }
                 finally

@@ -151,9 +151,10 @@ namespace Take5.Reels
 
 		public void UnloadContent()
 		{
-			// Frees every line clip up to currentLine, the last one played plus one.
-			if (currentLine > 1) {
-			 	for(int i= 1; i<=currentLine; i++)
+			// Frees every line clip that LoadContent loaded: those played, below currentLine, and
+			// the counter still to play.
+			if (currentLine - 1 + counter > 1) {
+			 	for(int i= 1; i<=currentLine - 1 + counter; i++)
 				    manager.SoundManager.RemoveMusic ("winline" + i.ToString());
 			}
 			if (winAsset != null)

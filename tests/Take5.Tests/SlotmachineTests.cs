@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Input;
@@ -43,6 +44,11 @@ namespace Take5.Tests
 			int credits = PlayerAccount.Instance.Punktekonto;
 			int win = slotmachine.payLines.CalcTotalWin();
 			Assert.Equal(win, slotmachine.player.Logic.PunkteGewinn);
+			// An update of the shown win sets it on the bar as in the logic.
+			win *= 2;
+			slotmachine.player.ActionUpdatePunkteGewinn(win, TimeSpan.FromMilliseconds(100));
+			game.Run(200);
+			Assert.Equal(win, slotmachine.player.PlayerUI.Punktegewinn);
 			slotmachine.KeyPressed(Keys.Space);
 			Assert.Equal(credits + win, PlayerAccount.Instance.Punktekonto);
 			Assert.False(slotmachine.winShows);
