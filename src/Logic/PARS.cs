@@ -26,16 +26,16 @@ namespace Take5.Logic
 			using (Stream s = TitleContainer.OpenStream("Content/parsheet.dat"))
 			using (StreamReader sr = new StreamReader(s))
 			{
-				int c = 0;
+				int reel = 0;
 				do
 				{
-					vReels[c] = new List<int>();
-					string[] z = sr.ReadLine().Split(new char[] { ';' });
-					foreach (String s1 in z)
+					vReels[reel] = new List<int>();
+					string[] symbols = sr.ReadLine().Split(new char[] { ';' });
+					foreach (String symbol in symbols)
 					{
-						vReels[c].Add(int.Parse(s1));
+						vReels[reel].Add(int.Parse(symbol));
 					}
-					c++;
+					reel++;
 				} while (sr.Peek() > 0);
 			}
 		}
@@ -180,9 +180,9 @@ namespace Take5.Logic
 			// covers the rest.
 			slotIndex = CasinoRNG.GetNumber(0, vReels[line].Count - 3);
 			reelIndex = slotIndex;
-			for (int o = 0; o < 3; o++)
+			for (int row = 0; row < 3; row++)
 			{
-				slotLine[o] = vReels[line][slotIndex];
+				slotLine[row] = vReels[line][slotIndex];
 				slotIndex++;
 				if (slotIndex >= vReels[line].Count)
 				{

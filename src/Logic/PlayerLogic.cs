@@ -172,9 +172,9 @@ namespace Take5.Logic
 			this.punkteGewinn = value;
 		}
 
-		public void Refill(int ammount)
+		public void Refill(int amount)
 		{
-			this.punkteKonto += ammount;
+			this.punkteKonto += amount;
 			this.UpdateEinsatz();
 			PlayerAccount.Instance.Punktekonto = this.punkteKonto;
 			PlayerAccount.Instance.Einsatz = this.Einsatz;

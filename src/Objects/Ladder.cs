@@ -37,14 +37,14 @@ namespace Take5.Objects
         private LadderState ladderState;
 
         private Boolean left = true;
-        private LadderTitel twTitel;
+        private LadderTitel titel;
         private LadderItemList items = new LadderItemList();
         private Int32 selectedIndex;
         private Int32 switchIndex;
         private Int32 switchFirstIndex;
         private Int32 switchLastIndex;
         private String playoff_asset = "";
-        private Int32 payoffIndex;
+        private Int32 playoffIndex;
         /// <summary>
         /// Holds 60 zeros and 40 ones in shuffled order; CheckChance draws one entry at random,
         /// giving a 40 percent climb chance per push.
@@ -119,8 +119,8 @@ namespace Take5.Objects
         #region Events
 
         public event EventHandler OnStop;
-        public event EventHandler OnLoose;
-        public event EventHandler AfterLoose;
+        public event EventHandler OnLose;
+        public event EventHandler AfterLose;
         public event EventHandler OnGambleButtonClick;
         public event EventHandler OnCollectButtonClick;
 
@@ -136,10 +136,10 @@ namespace Take5.Objects
             // offset brings rungs into view.
             position = left ? new Vector2(26, -751) : new Vector2(1012, -751);
 
-            twTitel = new LadderTitel(manager, this);
-            twTitel.Position = new Vector2(416, 83);
-            twTitel.AfterOutTransition += twTitel_AfterOutTransition;
-            twTitel.Visible = false;
+            titel = new LadderTitel(manager, this);
+            titel.Position = new Vector2(416, 83);
+            titel.AfterOutTransition += titel_AfterOutTransition;
+            titel.Visible = false;
 
             btnCollect = new LadderButton(manager, this);
             btnCollect.ButtonType = LadderButtonType.Collect;
@@ -162,13 +162,13 @@ namespace Take5.Objects
         /// Runs once the title has faded out; the state at that moment decides whether the loss or
         /// the collect event fires, before the ladder stops and frees its assets.
         /// </summary>
-        private void twTitel_AfterOutTransition(object sender, EventArgs e)
+        private void titel_AfterOutTransition(object sender, EventArgs e)
         {
             switch (ladderState)
             {
                 case LadderState.GameOver:
-                    if (AfterLoose != null)
-                        AfterLoose(this, EventArgs.Empty);
+                    if (AfterLose != null)
+                        AfterLose(this, EventArgs.Empty);
                     break;
                 case LadderState.Collect:
                     if (OnCollectButtonClick != null)
@@ -229,8 +229,8 @@ namespace Take5.Objects
 
         public override void Draw(SpriteBatch spriteBatch)
         {
-            if (twTitel.Visible)
-                twTitel.Draw(spriteBatch);
+            if (titel.Visible)
+                titel.Draw(spriteBatch);
 
             if (btnGamble.Visible)
                 btnGamble.Draw(spriteBatch);
@@ -265,7 +265,7 @@ namespace Take5.Objects
 
         public override void Update(GameTime gameTime)
         {
-            twTitel.Update(gameTime);
+            titel.Update(gameTime);
 
             UpdateScroll(gameTime);
 
@@ -281,7 +281,7 @@ namespace Take5.Objects
 
             switch (ladderState)
             {
-                case LadderState.Playoff: UpdatePayoffAnimation(gameTime); break;
+                case LadderState.Playoff: UpdatePlayoffAnimation(gameTime); break;
                 case LadderState.Switch: UpdateSwitching(gameTime); break;
 
                 case LadderState.GameOver:
@@ -329,7 +329,7 @@ namespace Take5.Objects
 
         protected void FadeInControls(TimeSpan time)
         {
-            twTitel.FadeInTransition(time);
+            titel.FadeInTransition(time);
             btnCollect.FadeInTransition(time);
             btnGamble.FadeInTransition(time);
 
@@ -338,7 +338,7 @@ namespace Take5.Objects
 
         protected void FadeOutControls(TimeSpan time)
         {
-            twTitel.FadeOutTransition(time);
+            titel.FadeOutTransition(time);
             btnCollect.FadeOutTransition(time);
             btnGamble.FadeOutTransition(time);
 
@@ -444,7 +444,7 @@ namespace Take5.Objects
 
                     fireworks.Start();
 
-                    twTitel.Start();
+                    titel.Start();
 
                     manager.SoundManager.StopMusic("ladder_suspense");
                     manager.SoundManager.PlaySong("ladder_win", false, .4f);
@@ -576,8 +576,8 @@ namespace Take5.Objects
 
                     punkte = 0;
 
-                    if (OnLoose != null)
-                        OnLoose(this, EventArgs.Empty);
+                    if (OnLose != null)
+                        OnLose(this, EventArgs.Empty);
 
                     timerState.Start(TimeSpan.FromMilliseconds(1000));
 
@@ -641,7 +641,7 @@ namespace Take5.Objects
             manager.SoundManager.RemoveMusic("ladder_up");
             manager.SoundManager.RemoveSong("ladder_win");
 
-            twTitel.UnLoadContent();
+            titel.UnLoadContent();
             fireworks.UnLoadContent();
 
             btnGamble.UnLoadContent();
@@ -669,7 +669,7 @@ namespace Take5.Objects
 
             fireworks.LoadContent(cm);
 
-            twTitel.LoadContent(cm);
+            titel.LoadContent(cm);
 
             btnCollect.LoadContent(cm);
             btnGamble.LoadContent(cm);
@@ -722,24 +722,24 @@ namespace Take5.Objects
         }
 
         /// <summary>
-        /// Flashes the rungs 1 to 4 above a play-off rung in turn: payoffIndex runs -1, -2, -3, -4,
+        /// Flashes the rungs 1 to 4 above a play-off rung in turn: playoffIndex runs -1, -2, -3, -4,
         /// then wraps to -1, every 20 ms. selectedIndex must be at least 4, which holds since
         /// play-off rungs sit at 4 and 8.
         /// </summary>
-        protected void UpdatePayoffAnimation(GameTime gameTime)
+        protected void UpdatePlayoffAnimation(GameTime gameTime)
         {
             timerPlayoff.Update(gameTime);
 
             if (!timerPlayoff.Enabled)
             {
-                payoffIndex--;
+                playoffIndex--;
 
-                if (payoffIndex < -4)
-                    payoffIndex = -1;
+                if (playoffIndex < -4)
+                    playoffIndex = -1;
 
                 ResetHot();
                 items[selectedIndex].Hot = true;
-                items[selectedIndex + payoffIndex].Hot = true;
+                items[selectedIndex + playoffIndex].Hot = true;
 
                 timerPlayoff.Start(playoffInterval);
             }

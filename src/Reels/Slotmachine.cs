@@ -106,8 +106,8 @@ namespace Take5.Reels
 			Ladder ladder = new Ladder(manager, this, "Textures/ladder", left, fireworks);
 			ladder.OnGambleButtonClick += ladder_OnGambleButtonClick;
 			ladder.OnCollectButtonClick += ladder_OnCollectButtonClick;
-			ladder.OnLoose += ladder_OnLoose;
-			ladder.AfterLoose += ladder_AfterLoose;
+			ladder.OnLose += ladder_OnLose;
+			ladder.AfterLose += ladder_AfterLose;
 			ladder.OnStop += ladder_OnStop;
 			return ladder;
 		}
@@ -329,7 +329,7 @@ namespace Take5.Reels
 			player.ActionUpdatePunkteKonto(false);
 		}
 
-		void ladder_OnLoose(object sender, EventArgs e)
+		void ladder_OnLose(object sender, EventArgs e)
 		{
 			player.ActionPunkteGewinn(0, false);
 		}
@@ -337,7 +337,7 @@ namespace Take5.Reels
 		/// <summary>
 		/// Brings the reels back after a lost gamble.
 		/// </summary>
-		void ladder_AfterLoose(object sender, EventArgs e)
+		void ladder_AfterLose(object sender, EventArgs e)
 		{
 			Offset = Vector2.Zero;
 			gambleLadder = null;

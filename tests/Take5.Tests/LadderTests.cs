@@ -50,7 +50,7 @@ namespace Take5.Tests
 		public void PushesClimbOrDropUntilTheZeroRungLosesOrTheTopWins()
 		{
 			bool lost = false;
-			ladder.OnLoose += (sender, e) => lost = true;
+			ladder.OnLose += (sender, e) => lost = true;
 			ladder.Start(40);
 			Assert.Equal(40, ladder.Punkte);
 			if (PushToTheEnd()) {
