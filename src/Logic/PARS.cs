@@ -41,7 +41,7 @@ namespace Take5.Logic
 		}
 
 		/// <summary>
-		/// Fills a weighted pool of 38 entries (26 ones, 5 twos, 2 threes, two each of 4 to 6, one
+		/// Fills a weighted pool of 40 entries (26 ones, 5 twos, 2 threes, two each of 4 to 6, one
 		/// 7), then swaps each entry with a random different position.
 		/// </summary>
 		private void LoadMultiplier()
@@ -114,7 +114,6 @@ namespace Take5.Logic
 		public void GenerateStripe(int[] stripe, int line, int reelLength, ref int reelIndex)
 		{
 			int slotIndex = 0;
-			int[] result = new int[reelLength];
 			// A reelIndex of -1 asks for a random start; any other value steps back by reelLength
 			// from that position.
 			if (reelIndex == -1)
@@ -168,17 +167,14 @@ namespace Take5.Logic
 
 		public int RandomMultiplier()
 		{
-			int idx = CasinoRNG.GetNumberRange(0, multiplier.Count);
-			return multiplier[idx];
+			return multiplier[CasinoRNG.GetNumberRange(0, multiplier.Count)];
 		}
 
 		private void Generate(int line, int[] slotLine, ref int reelIndex, bool feature)
 		{
-			int slotIndex = 0;
-
 			// The start is drawn from below Count - 3 so three symbols usually fit, and the wrap
 			// covers the rest.
-			slotIndex = CasinoRNG.GetNumber(0, vReels[line].Count - 3);
+			int slotIndex = CasinoRNG.GetNumber(0, vReels[line].Count - 3);
 			reelIndex = slotIndex;
 			for (int row = 0; row < 3; row++)
 			{

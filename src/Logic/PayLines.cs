@@ -86,7 +86,7 @@ namespace Take5.Logic
 			for (int i = 0; i < this.items.Count; i++)
 			{
 				this.items[i].FromSlotMatrix(matrix);
-				if (this.items[i].CalculateWinning(LineCount) == true)
+				if (this.items[i].CalculateWinning(LineCount))
 				{
 					this.winCount++;
 				}
@@ -109,8 +109,7 @@ namespace Take5.Logic
 				{
 					// Each winning line pays its multiplier times the stake, rounded; e.g. 2.5 x
 					// 40 gives 100.
-					int x = (int)Math.Round(item.Multiplier * Einsatz);
-					result = result + x;
+					result = result + (int)Math.Round(item.Multiplier * Einsatz);
 				}
 			}
 			return result;
@@ -159,7 +158,7 @@ namespace Take5.Logic
 		{
 			foreach (PayLine item in items)
 			{
-				if (item.LineWon == true)
+				if (item.LineWon)
 				{
 					item.ToAnimationList(list, slotmachine);
 				}
@@ -179,7 +178,7 @@ namespace Take5.Logic
 			List<PayLine> result = new List<PayLine>();
 			for (int i = 0; i < items.Count; i++)
 			{
-				if (this.items[i].LineWon == true)
+				if (this.items[i].LineWon)
 				{
 					result.Add(this.items[i]);
 				}
@@ -233,7 +232,6 @@ namespace Take5.Logic
 		/// </summary>
 		public bool WinSymbolIs(SlotSymbol symbol)
 		{
-			bool result = true;
 			foreach (PayLine line in this.items)
 			{
 				if (line.LineWon)
@@ -244,7 +242,7 @@ namespace Take5.Logic
 					}
 				}
 			}
-			return result;
+			return true;
 		}
 
 		public bool FiveOfAKind

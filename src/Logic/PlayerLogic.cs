@@ -90,7 +90,7 @@ namespace Take5.Logic
 		{
 			this.punkteKonto = PlayerAccount.Instance.Punktekonto;
 			this.punkteGewinn = 0;
-			this.Einsatz = 40;
+			this.Einsatz = minBet;
 		}
 
 		/// <summary>
@@ -100,20 +100,20 @@ namespace Take5.Logic
 		{
 			if (this.Einsatz < MaxBet)
 			{
-				this.Einsatz += 40;
+				this.Einsatz += minBet;
 			}
 			if (this.Einsatz > MaxBet || this.Einsatz > PunkteKonto)
 			{
-				this.Einsatz = 40;
+				this.Einsatz = minBet;
 			}
 			PlayerAccount.Instance.Einsatz = this.Einsatz;
 		}
 
 		public void DecBet()
 		{
-			if (this.Einsatz > 40)
+			if (this.Einsatz > minBet)
 			{
-				this.Einsatz -= 40;
+				this.Einsatz -= minBet;
 			}
 			PlayerAccount.Instance.Einsatz = this.Einsatz;
 		}
@@ -160,9 +160,9 @@ namespace Take5.Logic
 			bool result = (this.punkteKonto - this.Einsatz) < 0;
 			if (result)
 			{
-				// The division is done on ints before rounding, so the balance is floored to a
-				// multiple of 40, with 40 as the floor; e.g. 130 gives 120.
-				this.Einsatz = Math.Max((int)Math.Round((double)(this.punkteKonto / minBet)) * 40, 40); // minBet
+				// The balance is floored to a multiple of minBet, with minBet as the floor; e.g. 130
+				// gives 120.
+				this.Einsatz = Math.Max(this.punkteKonto / minBet * minBet, minBet);
 			}
 			return result;
 		}

@@ -90,8 +90,8 @@ namespace Take5.Objects
                 int animationLastIndex = this.animationIndex;
                 // Frame from total time, for example 1.3 s at 12 fps gives 15, then 15 % 10 =
                 // frame 5 of 10.
-                this.animationIndex = (int)(time * (float)this.animationFramesPerSecond) % this.animationFrameCount;
-                this.totalAnimationFrames += (int)(time * (float)this.animationFramesPerSecond / (float)this.AnimationFrameCount);
+                this.animationIndex = (int)(time * this.animationFramesPerSecond) % this.animationFrameCount;
+                this.totalAnimationFrames += (int)(time * this.animationFramesPerSecond / this.AnimationFrameCount);
 
                 if (this.animationType == AnimationType.Once)
                 {
@@ -239,13 +239,13 @@ namespace Take5.Objects
                         // example Width 100 at scale 0.5 gives offset 25.
                         if (scale < 1.0f)
                         {
-                            scaleOffset.X = (this.Width / 2) - ((float)this.Width * this.Scale) / 2.0f;
-                            scaleOffset.Y = (this.Height / 2) - ((float)this.Height * this.Scale) / 2.0f;
+                            scaleOffset.X = (this.Width / 2) - (this.Width * this.Scale) / 2.0f;
+                            scaleOffset.Y = (this.Height / 2) - (this.Height * this.Scale) / 2.0f;
                         }
                         else
                         {
-                            scaleOffset.X = -(((float)this.Width * this.Scale) / 2.0f) + this.Width / 2;
-                            scaleOffset.Y = -(((float)this.Height * this.Scale) / 2.0f) + this.Height / 2;
+                            scaleOffset.X = -((this.Width * this.Scale) / 2.0f) + this.Width / 2;
+                            scaleOffset.Y = -((this.Height * this.Scale) / 2.0f) + this.Height / 2;
                         }
 
                     }

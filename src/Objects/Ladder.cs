@@ -150,7 +150,7 @@ namespace Take5.Objects
             btnGamble = new LadderButton(manager, this);
             btnGamble.ButtonType = LadderButtonType.Gamble;
             btnGamble.Position = new Vector2(330, 430);
-            btnGamble.OnClick += new EventHandler(btnGamble_OnClick);
+            btnGamble.OnClick += btnGamble_OnClick;
             btnGamble.Visible = false;
 
             this.fireworks = fireworks;
@@ -919,7 +919,7 @@ namespace Take5.Objects
         {
             Int32 index = CasinoRNG.GetNumberRange(0, chanceList.Count); // Zufällige Zahl von 0 bis 99
 
-            return chanceList[index] == 1 ? true : false;
+            return chanceList[index] == 1;
         }
     }
 }

@@ -67,7 +67,7 @@ namespace Take5.Objects
     public LadderButton( IWidgetManager manager, IWidget parent )
       : base( manager, parent )
     {
-      animation.OnClick += new EventHandler( animation_OnClick );
+      animation.OnClick += animation_OnClick;
     }
 
     void animation_OnClick( object sender, EventArgs e )
@@ -232,8 +232,7 @@ namespace Take5.Objects
     {
       get
       {
-        Rectangle rect = new Rectangle( ButtonType == LadderButtonType.Collect ? itemWidth : 0, itemHeight*3, itemWidth, itemHeight );
-        return rect;
+        return new Rectangle( ButtonType == LadderButtonType.Collect ? itemWidth : 0, itemHeight*3, itemWidth, itemHeight );
       }
     }
   }

@@ -38,8 +38,7 @@ namespace Take5.Objects
 
 		public override void ReleaseContent ()
 		{
-			if(sheet != null)
-				sheet =null;
+			sheet = null;
 			base.ReleaseContent ();
 		}
 

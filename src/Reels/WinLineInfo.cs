@@ -42,7 +42,7 @@ namespace Take5.Reels
 			isLoading = true;
 			// Loads on a background thread; InGameLoading and isLoading stay set until
 			// ThreadLoadContent finishes.
-			new Thread (new ParameterizedThreadStart (ThreadLoadContent)).Start ();
+			new Thread (ThreadLoadContent).Start ();
 		}
 
 		protected void ThreadLoadContent(Object stateInfo)

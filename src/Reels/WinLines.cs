@@ -149,9 +149,6 @@ namespace Take5.Reels
 					// Reached only on the first pass: after the last single line, switch to loop
 					// mode and raise the loop-start event.
 					if (lineIndex >= drawList.Count) {
-						lineIndex--;
-						
-
 						lineIndex = -1;
 						drawList [0].Start ();
 						loop = true;
