@@ -42,7 +42,8 @@ namespace Take5.Tests
 			Slotmachine slotmachine = game.NewSlotmachine();
 			SpinToWin(game, slotmachine);
 			int credits = PlayerAccount.Instance.Punktekonto;
-			int win = slotmachine.payLines.CalcTotalWin();
+			// A free game's win shows times its multiplier.
+			int win = slotmachine.payLines.CalcTotalWin() * (slotmachine.multiplierAnimation.Enabled ? slotmachine.multiplierAnimation.Multiplier : 1);
 			Assert.Equal(win, slotmachine.player.Logic.PunkteGewinn);
 			// An update of the shown win sets it on the bar as in the logic.
 			win *= 2;
